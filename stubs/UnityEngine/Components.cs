@@ -28,8 +28,6 @@ namespace UnityEngine
             _fEndTime = Time.time + (clip == null ? 0 : clip.length);
         }
 
-        public void Stop() { _isPlaying = false; }
-
         // a clip that doesn't loop stops when its length has played
         public bool isPlaying => _isPlaying && enabled && gameObject.activeInHierarchy && (loop || Time.time < _fEndTime);
     }
