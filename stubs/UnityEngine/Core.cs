@@ -14,7 +14,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        internal bool isDestroyed;
         bool _isActive = true;
 
         public GameObject(string name)
@@ -191,7 +190,7 @@ namespace UnityEngine
             _method?.Invoke(component, _method.GetParameters().Length == 0 ? null : new[] { value });
         }
 
-        static bool IsRunning(MonoBehaviour behaviour) => behaviour.enabled && behaviour.gameObject.activeInHierarchy && !behaviour.gameObject.isDestroyed;
+        static bool IsRunning(MonoBehaviour behaviour) => behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
@@ -224,7 +223,7 @@ namespace UnityEngine
             foreach (Routine routine in _waiting)
             {
                 GameObject _owner = routine.owner.gameObject;
-                if (_owner.isDestroyed || !_owner.activeInHierarchy) _routines.Remove(routine);
+                if (!_owner.activeInHierarchy) _routines.Remove(routine);
                 else if (Time.time >= routine.resumeAt && _routines.Contains(routine) && !Step(routine)) _routines.Remove(routine);
             }
             if (sceneToLoad != null) Load();
@@ -238,7 +237,6 @@ namespace UnityEngine
         // unloads the current scene's objects and builds the named one, then wakes its components
         static void Load()
         {
-            foreach (GameObject obj in objects) obj.isDestroyed = true;
             objects.Clear();
             _behaviours.Clear();
             _routines.Clear();
