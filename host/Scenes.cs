@@ -25,12 +25,7 @@ public static class Scenes
 
     static T Add<T>(string path) where T : Component, new() => Node(path).AddComponent<T>();
 
-    static GameObject Inactive(string path)
-    {
-        GameObject _node = Node(path);
-        _node.SetActive(false);
-        return _node;
-    }
+    static void Inactive(string path) => Node(path).SetActive(false);
 
     static GameObject Trigger(string path, string tag, bool isTrigger = true)
     {

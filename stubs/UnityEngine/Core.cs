@@ -224,7 +224,7 @@ namespace UnityEngine
             {
                 GameObject _owner = routine.owner.gameObject;
                 if (!_owner.activeInHierarchy) _routines.Remove(routine);
-                else if (Time.time >= routine.resumeAt && _routines.Contains(routine) && !Step(routine)) _routines.Remove(routine);
+                else if (Time.time >= routine.resumeAt && !Step(routine)) _routines.Remove(routine);
             }
             if (sceneToLoad != null) Load();
         }
