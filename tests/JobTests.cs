@@ -256,7 +256,10 @@ public class JobTests
         Assert.Contains("open market://details?id=com.dorrizo.missing", Printed.ToString());
         Assert.False(Shown(UI + "ReviewPopUp"));
 
-        Do("wait 4");
+        // one game over at a time: the text takes 200 frames to fade in
+        Do("wait 1");
+        Assert.True(Obj(UI + "ImgGameOver/Tx_GameOver").GetComponent<Text>().color.a < 0.5f);
+        Do("wait 3.5");
         Assert.True(Obj(UI + "ImgGameOver/Tx_GameOver").GetComponent<Text>().color.a >= 0.99f);
         Assert.True(Shown(UI + "ImgGameOver/BtnMainMenu2") && Shown(UI + "ImgGameOver/BtnRetry"));
         Do("click " + UI + "ImgGameOver/BtnRetry", "wait 0.05");

@@ -391,8 +391,8 @@ public class GameManager : MonoBehaviour{
                 GetComponent<AudioSource>().volume = SlBGM.value;
         }
 
-        //플레이어의 심박수가 140 이상이면 코루틴 Method(게임 오버)를 실행
-        if (PlayerControl.pControl.nNowBeat >= 140)
+        //플레이어의 심박수가 140 이상이고 게임 오버 중이 아니면 코루틴 Method(게임 오버)를 실행
+        if (PlayerControl.pControl.nNowBeat >= 140 && !isGameOver)
         {
             StartCoroutine(GameOver());
         }
@@ -971,9 +971,9 @@ public class GameManager : MonoBehaviour{
     //Ghost와 마주침
     public IEnumerator GameOver()
     {
-        yield return new WaitForSeconds(2.0f);
-
         isGameOver = true;
+
+        yield return new WaitForSeconds(2.0f);
 
         if(isGameOver == true)
         {
