@@ -119,7 +119,8 @@ public class JobTests
     {
         Game();
         string _real = RealArts(1)[0];
-        Do("touch " + _real);
+        // leaving another trigger keeps the painting that is near
+        Do("touch Stages/Stage1/Room0", "touch " + _real, "leave Stages/Stage1/Room0");
         Assert.True(Shown(UI + "BtnCaptureArt"));
         Do("click " + UI + "BtnCaptureArt", "wait 0.05");
         Assert.True(Shown(UI + "ImgShutter") && Shown(UI + "ImgCapture/ImgStamp"));

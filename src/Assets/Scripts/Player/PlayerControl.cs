@@ -617,7 +617,8 @@ public class PlayerControl : MonoBehaviour
             GameManager.gManager.BtnCaptureFakeArt.gameObject.SetActive(false);
         }
 
-        GameManager.gManager.nArtNum = -1;
+        if (col.transform.CompareTag("Art") || col.transform.CompareTag("FakeArt"))
+            GameManager.gManager.nArtNum = -1;
     }
 
     /// <summary>
