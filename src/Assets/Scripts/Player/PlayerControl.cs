@@ -609,16 +609,15 @@ public class PlayerControl : MonoBehaviour
         {
             GameManager.gManager.BtnCaptureArt.gameObject.SetActive(false);
             GameManager.gManager.BtnCaptureFakeArt.gameObject.SetActive(false);
+            GameManager.gManager.nArtNum = -1;
         }
 
         else if (col.transform.CompareTag("FakeArt"))
         {
             GameManager.gManager.BtnCaptureArt.gameObject.SetActive(false);
             GameManager.gManager.BtnCaptureFakeArt.gameObject.SetActive(false);
-        }
-
-        if (col.transform.CompareTag("Art") || col.transform.CompareTag("FakeArt"))
             GameManager.gManager.nArtNum = -1;
+        }
     }
 
     /// <summary>
