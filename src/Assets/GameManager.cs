@@ -88,9 +88,9 @@ public class GameManager : MonoBehaviour{
 
         //게임 오브젝트 배열 초기화
         ObjStage = new GameObject[4];
-        ObjSector = new GameObject[TOUCH_FAKE];
-        ObjSector2 = new GameObject[CANCEL];
-        ObjSector3 = new GameObject[RETRY];
+        ObjSector = new GameObject[13];
+        ObjSector2 = new GameObject[11];
+        ObjSector3 = new GameObject[14];
         ObjKey = new GameObject[8];
         ObjKey2 = new GameObject[8];
         ObjKey3 = new GameObject[8];
@@ -102,7 +102,7 @@ public class GameManager : MonoBehaviour{
 
         //Sprite 배열 초기화
         SpGhost = new Sprite[2];
-        SpPicture = new Sprite[CANCEL];
+        SpPicture = new Sprite[11];
         SpMap = new Sprite[3];
 
         //Text 배열 초기화
@@ -119,7 +119,7 @@ public class GameManager : MonoBehaviour{
         isGetMap = new bool[3];
 
         //nGameState 초기 상태 : StartSetting
-        nGameState = 0;
+        nGameState = START_GAME;
 
         nAdsState = 0;
         nReview = 0;
@@ -257,7 +257,7 @@ public class GameManager : MonoBehaviour{
         SpGhost[1] = Resources.Load("Images/Ghost1", typeof(Sprite)) as Sprite;
 
         //사진 이미지 배열에 Resouces에 있는 파일 대입
-        for (int i = 0; i < CANCEL; i++)
+        for (int i = 0; i < SpPicture.Length; i++)
         {
             SpPicture[i] = Resources.Load("Images/Art" + i, typeof(Sprite)) as Sprite;
         }
@@ -416,7 +416,7 @@ public class GameManager : MonoBehaviour{
 
         PlayerControl.pControl.PlayerSettingUI();
         
-        NowStage(START_GAME + 1);
+        NowStage(STAGE1);
     }
 
     //게임화면을 나타내줄 Canvas의 각 버튼 이벤트 메서드
@@ -444,7 +444,7 @@ public class GameManager : MonoBehaviour{
             case MAP_EXIT:
                 if(isGetMap[nGameState - 1])
                 {
-                    StartCoroutine(SoundManager.sManager.RepeatEffectSoundOn(TUTORIAL, 0.5f));
+                    StartCoroutine(SoundManager.sManager.RepeatEffectSoundOn(17, 0.5f));
                 }
 
                 ObjMap.SetActive(false);
@@ -868,7 +868,7 @@ public class GameManager : MonoBehaviour{
         PlayerControl.pControl.ObjGameCamera.transform.LookAt(ObjArt[n].transform);
 
         ResetPlayerRotation();
-        StartCoroutine(SoundManager.sManager.RepeatEffectSoundOn(TOUCH_ART, 0.5f));
+        StartCoroutine(SoundManager.sManager.RepeatEffectSoundOn(12, 0.5f));
 
         for (j = 0; j < nRandNum.Length; j++)
         {
@@ -954,7 +954,7 @@ public class GameManager : MonoBehaviour{
 
         if(isGetMap[nGameState - 1])
         {
-            StartCoroutine(SoundManager.sManager.RepeatEffectSoundOn(CANCEL_REVIEW, 0.5f));
+            StartCoroutine(SoundManager.sManager.RepeatEffectSoundOn(16, 0.5f));
 
             ImgMap.sprite = SpMap[nGameState - 1];
             ImgMap.gameObject.SetActive(true);
