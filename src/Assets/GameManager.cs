@@ -548,7 +548,7 @@ public class GameManager : MonoBehaviour{
                 BtnFloor[2].interactable = false;
 
                 break;
-            case START_GAME:
+            case STAGE3:
                 nGameState = STAGE3;
 
                 ObjStage[0].SetActive(false);
@@ -561,7 +561,7 @@ public class GameManager : MonoBehaviour{
                 BtnFloor[2].interactable = true;
 
                 break;
-            case STAGE3:
+            case END_STAGE:
                 nGameState = END_STAGE;
 
                 ObjStage[0].SetActive(false);
@@ -615,7 +615,7 @@ public class GameManager : MonoBehaviour{
                 break;
             case 2:
                 //1층 쉼터로 전환
-                NowStage(START_GAME);
+                NowStage(STAGE3);
 
                 //플레이어 위치 전환
                 _objPlayer.transform.position = new Vector3(-27.3f, 3.9f, 25.0f);
@@ -655,7 +655,7 @@ public class GameManager : MonoBehaviour{
                 break;
             case 6:
                 //실패엔딩
-                NowStage(STAGE3);
+                NowStage(END_STAGE);
 
                 //플레이어 위치 전환
                 _objPlayer.transform.position = new Vector3(0.0f, 3.9f, 0.0f);
