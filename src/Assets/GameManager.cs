@@ -135,7 +135,7 @@ public class GameManager : MonoBehaviour{
         Screen.autorotateToPortrait = false;
         Screen.autorotateToPortraitUpsideDown = false;
 
-        ObjChapter = GameObject.Find("Stages").gameObject;
+        ObjChapter = GameObject.Find("Stages");
         ObjStage[0] = ObjChapter.transform.FindChild("Stage1").gameObject;
         ObjStage[1] = ObjChapter.transform.FindChild("Stage2").gameObject;
         ObjStage[2] = ObjChapter.transform.FindChild("Stage3").gameObject;
@@ -219,14 +219,14 @@ public class GameManager : MonoBehaviour{
             }
         }
         
-        ObjGhost[0] = GameObject.Find("Ghst0").gameObject;
-        ObjGhost[1] = GameObject.Find("Ghst1").gameObject;
+        ObjGhost[0] = GameObject.Find("Ghst0");
+        ObjGhost[1] = GameObject.Find("Ghst1");
 
         ObjTarget = ObjGhost[0].transform.FindChild("Target").gameObject;
 
         ObjSetting = transform.FindChild("Setting").gameObject;
         ObjMap = transform.FindChild("Map").gameObject;
-        ObjConfirm = transform.transform.FindChild("ConfirmPopUp").gameObject;
+        ObjConfirm = transform.FindChild("ConfirmPopUp").gameObject;
         ObjLoading = transform.FindChild("Loading").gameObject;
         ObjPicture = transform.FindChild("Picture").gameObject;
         ObjPicture2 = ObjPicture.transform.FindChild("Picture2").gameObject;

@@ -525,7 +525,6 @@ public class AnimationControl : MonoBehaviour {
 	public IEnumerator GhostEffect_Bathroom(Collider col)
 	{
 		col.gameObject.SetActive (false);
-		GameObject _objPlayer = PlayerControl.pControl.ObjPlayer;
 		GameObject _objGhost = GameManager.gManager.ObjGhost [0];
 		GameManager.gManager.GhostPosition (_objGhost, 7);
 
@@ -587,7 +586,7 @@ public class AnimationControl : MonoBehaviour {
         _imgBloodGrow.gameObject.SetActive (true);
 
 		GameManager.gManager.PlayerMoveControl (false);
-		_objGhost.transform.LookAt (_objPlayer.transform.FindChild ("GhostTarget_" + nGhostNum).transform);
+		_objGhost.transform.LookAt (_objPlayer.transform.FindChild ("GhostTarget_" + nGhostNum));
 		PlayerControl.pControl.ObjGameCamera.transform.LookAt (_objGhost.transform.FindChild ("Target"));
 
 		yield return new WaitForSeconds (0.6f);

@@ -62,16 +62,16 @@ public class PlayerControl : MonoBehaviour
         nPicCount = 0;
 
         // player's UI object setting
-        ObjJoystick = GameObject.Find("VirtualJoystick").gameObject;
+        ObjJoystick = GameObject.Find("VirtualJoystick");
         camTransform = GameObject.Find("GameCamera").transform;
-        ObjGameCamera = GameObject.Find("GameCamera").gameObject;
-        ObjPlayer = GameObject.Find("Player").gameObject;
+        ObjGameCamera = GameObject.Find("GameCamera");
+        ObjPlayer = GameObject.Find("Player");
         ObjHeart = ObjJoystick.transform.FindChild("ImgHeart").gameObject;
         ObjBeat = ObjHeart.transform.FindChild("Tx_Beat").gameObject;
         _pAnimator = ObjHeart.transform.GetComponent<Animator>();
-        _txBeat = ObjHeart.transform.FindChild("Tx_Beat").transform.GetComponent<Text>();
-        _txKeyCount = ObjJoystick.transform.FindChild("Key/Tx_KeyCount").transform.GetComponent<Text>();
-        _txPicCount = ObjJoystick.transform.FindChild("Picture/Tx_PictureCount").transform.GetComponent<Text>();
+        _txBeat = ObjHeart.transform.FindChild("Tx_Beat").GetComponent<Text>();
+        _txKeyCount = ObjJoystick.transform.FindChild("Key/Tx_KeyCount").GetComponent<Text>();
+        _txPicCount = ObjJoystick.transform.FindChild("Picture/Tx_PictureCount").GetComponent<Text>();
 
         // camera's position and rotation setting
         ObjGameCamera.transform.SetParent(ObjPlayer.transform);
@@ -252,7 +252,7 @@ public class PlayerControl : MonoBehaviour
         // when player bumped with door, it will be opened
         if (col.transform.CompareTag("Door"))
         {
-            Animator pAnimator = col.transform.parent.transform.GetComponent<Animator>();
+            Animator pAnimator = col.transform.parent.GetComponent<Animator>();
             pAnimator.SetBool("Open", true);
 
             if (col.gameObject.name.Substring(0, 4) == "Door")
@@ -267,7 +267,7 @@ public class PlayerControl : MonoBehaviour
             // Door will be opened, key will be removed when player has to key
             if (nKeyCount > 0 && col.gameObject.name.Substring(0, 4) == "Door")
             {
-                Animator pAnimator = col.transform.parent.transform.GetComponent<Animator>();
+                Animator pAnimator = col.transform.parent.GetComponent<Animator>();
                 pAnimator.SetBool("Open", true);
                 nKeyCount -= 1;
                 PlayerSettingUI();
@@ -663,19 +663,19 @@ public class PlayerControl : MonoBehaviour
                 break;
         }
 
-        objGhost.transform.LookAt(ObjPlayer.transform.FindChild("GhostTarget_" + nTargetNum.ToString()).transform);
+        objGhost.transform.LookAt(ObjPlayer.transform.FindChild("GhostTarget_" + nTargetNum));
 
         // ghost's position will be changed only when isOn value is true
         if (isOn && nDepth == 1)
         {
             objGhost.transform.position = tempPos;
-            objGhost.transform.LookAt(ObjPlayer.transform.FindChild("GhostTarget_" + nTargetNum.ToString()).transform);
+            objGhost.transform.LookAt(ObjPlayer.transform.FindChild("GhostTarget_" + nTargetNum));
         }
 
         if (isOn && nDepth == 2)
         {
             objGhost.transform.position = tempPos;
-            objGhost.transform.LookAt(ObjPlayer.transform.FindChild("GhostTarget_" + nTargetNum.ToString()).transform);
+            objGhost.transform.LookAt(ObjPlayer.transform.FindChild("GhostTarget_" + nTargetNum));
         }
       
         // camera looks at the ghost's target
