@@ -670,13 +670,11 @@ public class GameManager : MonoBehaviour{
     //어느 층이든 Key는 각 층마다 3개만 활성화
     public void KeyRandomSet()
     {
-        int j = 0;
-
         for (int i = 0; i < 3; i++)
         {
             nTemp[i] = Random.Range(0, ObjKey.Length);
 
-            for (j = 0; j < i; j++)
+            for (int j = 0; j < i; j++)
             {
                 if (nTemp[i] == nTemp[j])
                 {
@@ -693,13 +691,11 @@ public class GameManager : MonoBehaviour{
     //어느 층이든 Note는 각 층마다 1개만 활성화
     public void NoteRandomSet()
     {
-        int j = 0;
-
         for(int i = 0; i < 1; i++)
         {
             nTemp[i] = Random.Range(0, ObjNote2.Length);
 
-            for(j = 0; j < i; j++)
+            for(int j = 0; j < i; j++)
             {
                 if(nTemp[i] == nTemp[j])
                 {
@@ -743,8 +739,6 @@ public class GameManager : MonoBehaviour{
     //tag의 null, Art이렇게 두개로 구분
     public void ArtRandomSet()
     {
-        int j = 0;
-        int m = 0;
         nRandNum[0] = Random.Range(0, 3);
         nRandNum[1] = Random.Range(3, 6);
         //Stage 3의 Art 5개 중 3개를 중복 없이 선택
@@ -752,7 +746,7 @@ public class GameManager : MonoBehaviour{
         {
             nRandNum[i] = Random.Range(6, 11);
             //스테이지 별 Art까지 검사
-            for (m = 2; m < i; m++)
+            for (int m = 2; m < i; m++)
             {
                 if (nRandNum[i] == nRandNum[m])
                 {
@@ -761,7 +755,7 @@ public class GameManager : MonoBehaviour{
             }
         }
 
-        for (j = 0; j < nRandNum.Length; j++)
+        for (int j = 0; j < nRandNum.Length; j++)
         {
             ObjArt[nRandNum[j]].tag = "Art";
         }
@@ -860,8 +854,6 @@ public class GameManager : MonoBehaviour{
 
     public void TouchArt(int n)
     {
-        int j = 0;
-
         StartCoroutine(AnimationControl.aControl.CameraShutter());
         StartCoroutine(AnimationControl.aControl.RealArtStampEff(n));
         StartCoroutine(AnimationControl.aControl.GetPictureAnim());
@@ -870,7 +862,7 @@ public class GameManager : MonoBehaviour{
         ResetPlayerRotation();
         StartCoroutine(SoundManager.sManager.RepeatEffectSoundOn(12, 0.5f));
 
-        for (j = 0; j < nRandNum.Length; j++)
+        for (int j = 0; j < nRandNum.Length; j++)
         {
             if (n == nRandNum[j])
             {
